@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using SavyMobileSS.Models;
+
+namespace SavyMobileSS.Controllers
+{
+    /// <summary>
+    /// Same shape as the Telenor pages, differing only in networkName; a category change must be
+    /// made in both controllers.
+    /// </summary>
+    public class UfoneController : Controller
+    {
+
+        /// <summary>
+        /// Must equal the stored Network value exactly, or every page here renders an empty list.
+        /// </summary>
+        String networkName="ufone";
+        public ActionResult Calls()
+        {
+            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var p = new Package();
+
+            // The query runs once per request through a new context, and ToList materialises it
+            // before the view renders.
+            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
+       
+            return View(myModelData);
+        }
+
+        
+        public ActionResult SMS()
+        {
+            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var p = new Package();
+
+            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
+
+            return View(myModelData);
+        }
+
+        public ActionResult International()
+        {
+            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var p = new Package();
+
+            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
+
+            return View(myModelData);
+        }
+
+        public ActionResult Internet()
+        {
+            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var p = new Package();
+
+            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
+
+            return View(myModelData);
+        }
+
+        public ActionResult Bundles()
+        {
+
+            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var p = new Package();
+
+            // Bundles maps to the stored "hybrid" category, not "bundles".
+            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
+
+            return View(myModelData);
+        }
+    }
+}
