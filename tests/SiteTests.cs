@@ -31,7 +31,9 @@ namespace SavyMobileSS.Tests
 
         static SQLiteConnection Open()
         {
-            return (SQLiteConnection)new SQLiteConnection("data source=|DataDirectory|/SavvyAppDb.sqlite").OpenAndReturn();
+            var connection = (SQLiteConnection)new SavvyAppDbEntitiesN2().Database.Connection;
+            connection.Open();
+            return connection;
         }
 
         static Package Seed(string network, string category)
