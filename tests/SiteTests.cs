@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Security.Principal;
+using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 using System.Web.Script.Serialization;
+using System.Web.Security;
 using SavyMobileSS.Controllers;
 using SavyMobileSS.Models;
 using Xunit;
@@ -17,6 +21,16 @@ namespace SavyMobileSS.Tests
     /// </summary>
     public class SiteTests
     {
+        /// <summary>
+        /// Once System.Web is in use it reads settings as a hosted site does, from the Web.config of
+        /// the application folder: here the site's own, copied beside the tests.
+        /// </summary>
+        static SiteTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+        }
+
         public SiteTests()
         {
             var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -44,6 +58,37 @@ namespace SavyMobileSS.Tests
             return pkg;
         }
 
+        /// <summary>
+        /// Runs an action through MVC's pipeline, filters included, as the given user (null for an
+        /// anonymous visitor), and answers the status code and the body written.
+        /// </summary>
+        static string Execute(string action, string method, string query, string user)
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new HttpRequest("", "http://localhost/Home/" + action, query), new HttpResponse(output));
+            context.User = new GenericPrincipal(new GenericIdentity(user ?? ""), null);
+            HttpContext.Current = context;
+            var route = new RouteData();
+            route.Values["controller"] = "Home";
+            route.Values["action"] = action;
+            ((IController)new HomeController()).Execute(new RequestContext(new Http(context, method), route));
+            return context.Response.StatusCode + " " + output;
+        }
+
+        class Http : HttpContextWrapper
+        {
+            readonly HttpRequestBase request;
+            public Http(HttpContext context, string method) : base(context) { request = new Verb(context.Request, method); }
+            public override HttpRequestBase Request => request;
+
+            class Verb : HttpRequestWrapper
+            {
+                readonly string method;
+                public Verb(HttpRequest request, string method) : base(request) { this.method = method; }
+                public override string HttpMethod => method;
+            }
+        }
+
         static string RedirectAction(ActionResult result)
         {
             return (string)((RedirectToRouteResult)result).RouteValues["action"];
@@ -56,8 +101,24 @@ namespace SavyMobileSS.Tests
             db.Admins.Add(new Admin { Username = "admin", Password = "secret", Status = "active" });
             db.SaveChanges();
 
-            Assert.Equal("Main", RedirectAction(new HomeController().ValidateUser(new Admin { Username = "admin", Password = "secret" })));
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
             Assert.Equal("Index", RedirectAction(new HomeController().ValidateUser(new Admin { Username = "admin", Password = "wrong" })));
+            Assert.DoesNotContain(FormsAuthentication.FormsCookieName, HttpContext.Current.Response.Cookies.AllKeys);
+            Assert.Equal("Main", RedirectAction(new HomeController().ValidateUser(new Admin { Username = "admin", Password = "secret" })));
+            Assert.Equal("admin", FormsAuthentication.Decrypt(HttpContext.Current.Response.Cookies.Get(FormsAuthentication.FormsCookieName).Value).Name);
+        }
+
+        [Fact]
+        public void AdminPagesTurnAwayAnonymousVisitorsAndForgedDeletes()
+        {
+            var pkg = Seed("zong", "Call");
+            var query = "Id=" + pkg.Id + "&PackageName=changed&pn=new";
+
+            foreach (var action in new[] { "Main", "AddPkg", "EditPackage", "DeletePackage", "ConfirmEdit" })
+                Assert.Equal("401 ", Execute(action, "GET", query, null));
+            Assert.Equal(404, Assert.Throws<HttpException>(() => Execute("ConfirmDelete", "GET", query, "admin")).GetHttpCode());
+            Assert.Throws<HttpAntiForgeryException>(() => Execute("ConfirmDelete", "POST", query, "admin"));
+            Assert.Equal("zong Call", new SavvyAppDbEntitiesN2().Packages.Single().PackageName);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using SavyMobileSS.Models;
 
 namespace SavyMobileSS.Controllers
@@ -13,10 +14,12 @@ namespace SavyMobileSS.Controllers
         {
             return View();
         }
+        [Authorize]
         public ActionResult Main()
         {
             return View();
         }
+        [Authorize]
         public JsonResult AddPkg(string pn,string subcode,string unsubcode,string submsg,string unsubmsg,string network,string cat,string validity,string details,string charges)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
@@ -61,16 +64,21 @@ namespace SavyMobileSS.Controllers
             }
             if(count > 0)
             {
+                FormsAuthentication.SetAuthCookie(adm.Username, false);
                 return RedirectToAction("Main");
             }
             return RedirectToAction("Index");
         }
+        [Authorize]
         public ActionResult EditPackage(int Id)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
             Package waridPackages = se.Packages.First(x => x.Id == Id);
             return View(waridPackages);
         }
+        [Authorize]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult ConfirmDelete(int Id)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
@@ -83,12 +91,14 @@ namespace SavyMobileSS.Controllers
             }
             return RedirectToAction("Failure");
         }
+        [Authorize]
         public ActionResult DeletePackage(int Id)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
             Package waridPackages = se.Packages.First(x => x.Id == Id);
             return View(waridPackages);
         }
+        [Authorize]
         public ActionResult ConfirmEdit(Package pkg)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
