@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Script.Serialization;
@@ -98,7 +99,7 @@ namespace SavyMobileSS.Tests
         public void ValidateUserRedirectsToMainOnlyForAMatchingAdmin()
         {
             var db = new SavvyAppDbEntities();
-            db.Admins.Add(new Admin { Username = "admin", Password = "secret", Status = "active" });
+            db.Admins.Add(new Admin { Username = "admin", Password = Crypto.HashPassword("secret"), Status = "active" });
             db.SaveChanges();
 
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));

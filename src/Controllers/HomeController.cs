@@ -56,7 +56,7 @@ namespace SavyMobileSS.Controllers
         {
             SavvyAppDbEntities se = new SavvyAppDbEntities();
             int count = 0;
-            var user = se.Admins.Where(x => x.Username == adm.Username && x.Password == adm.Password);
+            var user = se.Admins.Where(x => x.Username == adm.Username).AsEnumerable().Where(x => x.Password != null && System.Web.Helpers.Crypto.VerifyHashedPassword(x.Password, adm.Password ?? ""));
             foreach(var u in user)
             {
                 count++;
