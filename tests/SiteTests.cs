@@ -188,9 +188,9 @@ namespace SavyMobileSS.Tests
         }
 
         [Fact]
-        public void GetJSONAnswersTheSerializedSample()
+        public void GetJSONAnswersTheSampleAsAnObject()
         {
-            var json = (string)new HomeController().GetJSON().Data;
+            var json = Execute("GetJSON", "GET", "", null).Substring("200 ".Length);
 
             var sample = new JavaScriptSerializer().Deserialize<HomeController.Packages>(json).WaridPackages;
             Assert.Equal(new[] { "s", "t", "d", "c", "v", "s", "u" }, new[] { sample.Network, sample.PackageName, sample.Package_Details, sample.Package_Charges, sample.Validity, sample.PackageSubCode, sample.PackageUnSubCode });

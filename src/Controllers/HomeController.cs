@@ -147,7 +147,7 @@ namespace SavyMobileSS.Controllers
             System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
             serializer.Serialize(pkgJSON); //Not being used
             JsonResult jRes = new JsonResult();
-            jRes.Data = serializer.Serialize(pkgJSON);
+            jRes.Data = pkgJSON;
             jRes.JsonRequestBehavior = JsonRequestBehavior.AllowGet;
             return jRes;
         }
