@@ -21,12 +21,12 @@ namespace SavyMobileSS.Controllers
         String networkName="telenor";
         public ActionResult Calls()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
             // ToList runs the query here, so the view gets materialised rows; an empty list is
             // passed through unchanged.
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
        
             return View(myModelData);
         }
@@ -34,32 +34,32 @@ namespace SavyMobileSS.Controllers
         
         public ActionResult SMS()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
             // Category literals differ in case ("Call" versus "sms"); they must match the stored
             // PackageCategory text.
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
 
             return View(myModelData);
         }
 
         public ActionResult International()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
 
             return View(myModelData);
         }
 
         public ActionResult Internet()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
 
             return View(myModelData);
         }
@@ -67,12 +67,12 @@ namespace SavyMobileSS.Controllers
         public ActionResult Bundles()
         {
 
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
             // The Bundles page reads the "hybrid" category, so the action name and stored value
             // differ.
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
 
             return View(myModelData);
         }

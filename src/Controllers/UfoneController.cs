@@ -19,12 +19,12 @@ namespace SavyMobileSS.Controllers
         String networkName="ufone";
         public ActionResult Calls()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
             // The query runs once per request through a new context, and ToList materialises it
             // before the view renders.
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
        
             return View(myModelData);
         }
@@ -32,30 +32,30 @@ namespace SavyMobileSS.Controllers
         
         public ActionResult SMS()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
 
             return View(myModelData);
         }
 
         public ActionResult International()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
 
             return View(myModelData);
         }
 
         public ActionResult Internet()
         {
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
 
             return View(myModelData);
         }
@@ -63,11 +63,11 @@ namespace SavyMobileSS.Controllers
         public ActionResult Bundles()
         {
 
-            var nEXTENSIBLE = new SavvyAppDbEntitiesN2();
+            var db = new SavvyAppDbEntitiesN2();
             var p = new Package();
 
             // Bundles maps to the stored "hybrid" category, not "bundles".
-            var myModelData = nEXTENSIBLE.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
+            var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
 
             return View(myModelData);
         }
