@@ -12,35 +12,30 @@ namespace SavyMobileSS.Controllers
         public ActionResult Calls()
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package pkg = new Package();
             List<Package> mobilinkPackages = se.Packages.Where(x => x.Network == networkName && x.PackageCategory == "Call").ToList();
             return View(mobilinkPackages);
         }
         public ActionResult SMS()
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package pkg = new Package();
             List<Package> mobilinkPackages = se.Packages.Where(x => x.Network == networkName && x.PackageCategory == "sms").ToList();
             return View(mobilinkPackages);
         }
         public ActionResult International()
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package pkg = new Package();
             List<Package> mobilinkPackages = se.Packages.Where(x => x.Network == networkName && x.PackageCategory == "international").ToList();
             return View(mobilinkPackages);
         }
         public ActionResult Internet()
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package pkg = new Package();
             List<Package> mobilinkPackages = se.Packages.Where(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
             return View(mobilinkPackages);
         }
         public ActionResult Bundles()
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package pkg = new Package();
             List<Package> mobilinkPackages = se.Packages.Where(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();
             return View(mobilinkPackages);
         }

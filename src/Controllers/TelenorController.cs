@@ -22,7 +22,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult Calls()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             // ToList runs the query here, so the view gets materialised rows; an empty list is
             // passed through unchanged.
@@ -35,7 +34,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult SMS()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             // Category literals differ in case ("Call" versus "sms"); they must match the stored
             // PackageCategory text.
@@ -47,7 +45,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult International()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
 
@@ -57,7 +54,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult Internet()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
 
@@ -68,7 +64,6 @@ namespace SavyMobileSS.Controllers
         {
 
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             // The Bundles page reads the "hybrid" category, so the action name and stored value
             // differ.

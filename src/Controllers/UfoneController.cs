@@ -20,7 +20,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult Calls()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             // The query runs once per request through a new context, and ToList materialises it
             // before the view renders.
@@ -33,7 +32,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult SMS()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName &&  x.PackageCategory == "sms").ToList();
 
@@ -43,7 +41,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult International()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "international").ToList();
 
@@ -53,7 +50,6 @@ namespace SavyMobileSS.Controllers
         public ActionResult Internet()
         {
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "internet").ToList();
 
@@ -64,7 +60,6 @@ namespace SavyMobileSS.Controllers
         {
 
             var db = new SavvyAppDbEntitiesN2();
-            var p = new Package();
 
             // Bundles maps to the stored "hybrid" category, not "bundles".
             var myModelData = db.Packages.Where<Package>(x => x.Network == networkName && x.PackageCategory == "hybrid").ToList();

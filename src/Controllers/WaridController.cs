@@ -24,8 +24,6 @@ namespace SavyMobileSS.Controllers
             // left to the garbage collector.
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
-
             var packag = db.Packages;
 
             // ToList runs the query before the view renders. The kind here is "Call" with a
@@ -44,7 +42,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var localpackages = (from x in packag where x.Network.Equals(networkName) && x.PackageCategory.Equals("sms") select x).ToList();
             return View(localpackages);
@@ -58,7 +55,6 @@ namespace SavyMobileSS.Controllers
         {
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
 
             var foreign_packages = (from x in packag where  x.Network.Equals(networkName) && x.PackageCategory.Equals("international") select x).ToList();
@@ -72,7 +68,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var foreign_packages = (from x in packag where  x.Network.Equals(networkName) && x.PackageCategory.Equals("internet") select x).ToList();
             return View(foreign_packages);
@@ -86,7 +81,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var foreign_packages = (from x in packag where  x.Network.Equals(networkName) && x.PackageCategory.Equals("hybrid") select x).ToList();
             return View(foreign_packages);

@@ -25,8 +25,6 @@ namespace SavyMobileSS.Controllers
             // A new context is created per action and never disposed.
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
-
             var packag = db.Packages;
 
             // ToList executes the query now, so the view gets loaded rows and no live query.
@@ -40,7 +38,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var localpackages = (from x in packag where x.Network.Equals(networkName) && x.PackageCategory.Equals("sms") select x).ToList();
             return View(localpackages);
@@ -51,7 +48,6 @@ namespace SavyMobileSS.Controllers
         {
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
 
             var foreign_packages = (from x in packag where x.Network.Equals(networkName) && x.PackageCategory.Equals("international") select x ).ToList();
@@ -62,7 +58,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var foreign_packages = (from x in packag where x.Network.Equals(networkName) && x.PackageCategory.Equals("internet") select x).ToList();
             return View(foreign_packages);
@@ -76,7 +71,6 @@ namespace SavyMobileSS.Controllers
 
             SavvyAppDbEntitiesN2 db = new SavvyAppDbEntitiesN2();
 
-            var packages = new SavyMobileSS.Models.Package();
             var packag = db.Packages;
             var foreign_packages = (from x in packag where x.Network.Equals(networkName) && x.PackageCategory.Equals("hybrid") select x).ToList();
             return View(foreign_packages);
