@@ -73,8 +73,8 @@ namespace SavyMobileSS.Controllers
         public ActionResult EditPackage(int Id)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package waridPackages = se.Packages.First(x => x.Id == Id);
-            return View(waridPackages);
+            Package package = se.Packages.First(x => x.Id == Id);
+            return View(package);
         }
         [Authorize]
         [HttpPost]
@@ -95,25 +95,25 @@ namespace SavyMobileSS.Controllers
         public ActionResult DeletePackage(int Id)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package waridPackages = se.Packages.First(x => x.Id == Id);
-            return View(waridPackages);
+            Package package = se.Packages.First(x => x.Id == Id);
+            return View(package);
         }
         [Authorize]
         public ActionResult ConfirmEdit(Package pkg)
         {
             SavvyAppDbEntitiesN2 se = new SavvyAppDbEntitiesN2();
-            Package waridPackages = se.Packages.First(x => x.Id == pkg.Id);
-            waridPackages.Id = pkg.Id;
-            waridPackages.PackageName = pkg.PackageName;
-            waridPackages.PackageSubCode = pkg.PackageSubCode;
-            waridPackages.PackageUnSubCode = pkg.PackageUnSubCode;
-            waridPackages.PackageSubMsg = pkg.PackageSubMsg;
-            waridPackages.PackageUnSubMsg = pkg.PackageUnSubMsg;
-            waridPackages.Validity = pkg.Validity;
-            waridPackages.Package_Details = pkg.Package_Details;
-            waridPackages.Package_Charges = pkg.Package_Charges;
-            waridPackages.PackageCategory = pkg.PackageCategory;
-            waridPackages.Network = pkg.Network;
+            Package package = se.Packages.First(x => x.Id == pkg.Id);
+            package.Id = pkg.Id;
+            package.PackageName = pkg.PackageName;
+            package.PackageSubCode = pkg.PackageSubCode;
+            package.PackageUnSubCode = pkg.PackageUnSubCode;
+            package.PackageSubMsg = pkg.PackageSubMsg;
+            package.PackageUnSubMsg = pkg.PackageUnSubMsg;
+            package.Validity = pkg.Validity;
+            package.Package_Details = pkg.Package_Details;
+            package.Package_Charges = pkg.Package_Charges;
+            package.PackageCategory = pkg.PackageCategory;
+            package.Network = pkg.Network;
             int x = 0;
             x = se.SaveChanges();
             if (x > 0)
